@@ -1,0 +1,47 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class StartExitGame : MonoBehaviour
+{
+
+    public void LoadMainScreen(int seconds)
+    {
+        // The static is set after the load call, which is fine because the scene loads at the end
+        // of this frame, before StartPoint.Start reads it.
+        SceneManager.LoadScene("main");
+        StartPoint.UserSelectedTimeLeft = seconds;        
+    }
+
+    public void SetNumberOfLaps(int totalLapsRequired)
+    {
+        StartPoint.TotalLapsRequired = totalLapsRequired;
+
+        // Every laps button turns grey, including the one just chosen, so the choice is not
+        // highlighted.
+        var lapsButtonGameObjects = GameObject.FindGameObjectsWithTag("LapsButton").ToList();
+        foreach (var lapsButtonGameObject in lapsButtonGameObjects)
+        {
+            Button lapsButton = lapsButtonGameObject.GetComponent<Button>();
+            ColorBlock colors = lapsButton.colors;
+            colors.normalColor = Color.gray;
+            lapsButton.colors = colors;
+        }
+    }
+
+    public void LoadMainScreen()
+    {
+        SceneManager.LoadScene("main");
+    }
+
+    public void LoadIntroScreen()
+    {
+        SceneManager.LoadScene("intro");
+    }
+
+    public void ExitGame()
+    {
+        Application.Quit();
+    }
+}
