@@ -3,15 +3,14 @@ using UnityEngine;
 public class Midpoint : MonoBehaviour
 {
     /// <summary>
-    /// Static so the count outlives this object; it is never reset, so it keeps growing across
-    /// reloads.
+    /// Static so StartPoint can read it; Start resets it, so each race counts from 0.
     /// </summary>
     public static int TotalMidPointLapsCompleted = 0;
 
     // Use this for initialization
     void Start()
     {
-
+        TotalMidPointLapsCompleted = 0;
     }
 
     // Update is called once per frame
