@@ -1,7 +1,5 @@
-// Stands in for the Unity player: builds the scenes' objects in code, sends the scripts their messages
-// and takes the player's actions as typed lines.
+// Stands in for the Unity player: builds the scenes, sends the scripts their messages, reads actions.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -12,24 +10,7 @@ using UnityStandardAssets.Water;
 
 public static class Host
 {
-    // Each action names the object that takes it and the method it calls.
-    private static readonly Dictionary<string, (string Target, string Method)> Actions = new Dictionary<string, (string, string)>
-    {
-        ["laps"] = ("Menu", "SetNumberOfLaps"),
-        ["time"] = ("Menu", "LoadMainScreen"),
-        ["play"] = ("Menu", "LoadMainScreen"),
-        ["intro"] = ("Menu", "LoadIntroScreen"),
-        ["exit"] = ("Menu", "ExitGame"),
-        ["pause"] = ("StartPoint", "PauseGame"),
-        ["resume"] = ("StartPoint", "StartAgain"),
-        ["start"] = ("StartPoint", "OnTriggerEnter"),
-        ["midpoint"] = ("Midpoint", "OnTriggerEnter"),
-    };
-
-    public static void Main()
-    {
-        Run(Console.In, Console.Out);
-    }
+    public static void Main() => Run(Console.In, Console.Out);
 
     public static void Run(TextReader input, TextWriter output)
     {
@@ -38,54 +19,52 @@ public static class Host
         SceneManager.LoadScene("intro");
         for (var line = ""; line != null && !Application.hasQuit; line = input.ReadLine())
         {
-            Act(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+            var words = line.Split(' ');
+            int.TryParse(words.ElementAtOrDefault(1), out var number);
+            Act(words[0], number);
             Frame(0);
-            foreach (var gameObject in GameObject.Scene)
-            {
-                output.WriteLine(gameObject.name + ": " + Shows(gameObject));
-            }
+            GameObject.Scene.ForEach(gameObject => output.WriteLine(gameObject.name + ": " + Shows(gameObject)));
             output.WriteLine();
         }
     }
 
-    private static void Act(string[] words)
+    private static void Act(string action, int number)
     {
-        var hasNumber = int.TryParse(words.ElementAtOrDefault(1), out var number);
-        if (words.FirstOrDefault() == "wait")
+        var (target, method) = action switch
         {
-            for (var frame = 0; frame < number * 10; frame++)
-            {
-                Frame(0.1f);
-            }
-        }
-        else if (words.Length > 0 && Actions.TryGetValue(words[0], out var action))
+            "laps" => ("Menu", "SetNumberOfLaps"),
+            "time" or "play" => ("Menu", "LoadMainScreen"),
+            "intro" => ("Menu", "LoadIntroScreen"),
+            "exit" => ("Menu", "ExitGame"),
+            "pause" => ("StartPoint", "PauseGame"),
+            "resume" => ("StartPoint", "StartAgain"),
+            "start" => ("StartPoint", "OnTriggerEnter"),
+            "midpoint" => ("Midpoint", "OnTriggerEnter"),
+            _ => ("", ""),
+        };
+        var value = action is "laps" or "time" ? number : method == "OnTriggerEnter" ? GameObject.Find("Car")?.GetComponent<Collider>() : (object)null;
+        GameObject.Find(target)?.SendMessage(method, value);
+        for (var frame = 0; action == "wait" && frame < number * 10; frame++)
         {
-            var value = action.Method == "OnTriggerEnter" ? GameObject.Find("Car")?.GetComponent<Collider>() : hasNumber ? (object)number : null;
-            GameObject.Find(action.Target)?.SendMessage(action.Method, value);
+            Frame(0.1f);
         }
     }
 
+    // Updates every object, then loads the scene asked for.
     private static void Frame(float deltaTime)
     {
         Time.deltaTime = deltaTime;
         Time.time += deltaTime;
-        foreach (var gameObject in GameObject.Scene)
+        GameObject.Scene.ForEach(gameObject => gameObject.SendMessage("Update"));
+        if (SceneManager.sceneToLoad is { } scene)
         {
-            gameObject.SendMessage("Update");
+            SceneManager.sceneToLoad = null;
+            GameObject.Scene.Clear();
+            Build(scene);
+            GameObject.Scene.ForEach(gameObject => gameObject.SendMessage("Awake"));
+            GameObject.Scene.ForEach(gameObject => gameObject.SendMessage("Start"));
+            Frame(deltaTime);
         }
-        var scene = SceneManager.sceneToLoad;
-        if (scene == null)
-        {
-            return;
-        }
-        SceneManager.sceneToLoad = null;
-        GameObject.Scene.Clear();
-        Build(scene);
-        foreach (var message in new[] { "Awake", "Start" })
-        {
-            GameObject.Scene.ForEach(gameObject => gameObject.SendMessage(message));
-        }
-        Frame(deltaTime);
     }
 
     private static void Build(string scene)
@@ -111,24 +90,18 @@ public static class Host
         new GameObject("Midpoint").AddComponent<Midpoint>();
         var water = new GameObject("Water");
         water.AddComponent<WaterBasic>();
-        var material = new Material();
+        var material = water.AddComponent<Renderer>().sharedMaterial = new Material();
         material.SetVector("WaveSpeed", new Vector4(19, 9, -16, -7));
         material.SetFloat("_WaveScale", 0.1f);
-        water.AddComponent<Renderer>().sharedMaterial = material;
     }
 
-    private static string Shows(GameObject gameObject)
-    {
-        var color = gameObject.GetComponent<Button>()?.colors.normalColor;
-        var offset = gameObject.GetComponent<Renderer>()?.sharedMaterial.GetVector("_WaveOffset");
-        var body = gameObject.GetComponent<Rigidbody>();
-        return !gameObject.activeSelf ? "hidden"
-            : gameObject.GetComponent<Text>() is { } text ? text.text
-            : color is { } c ? Join(c.r, c.g, c.b)
-            : offset is { } o ? Join(o.x, o.y, o.z, o.w)
-            : body ? (body.isKinematic ? "frozen" : "free")
-            : "";
-    }
+    private static string Shows(GameObject gameObject) =>
+        !gameObject.activeSelf ? "hidden"
+        : gameObject.GetComponent<Text>() is { } text ? text.text
+        : gameObject.GetComponent<Button>() is { colors.normalColor: var c } ? Join(c.r, c.g, c.b)
+        : gameObject.GetComponent<Renderer>()?.sharedMaterial.GetVector("_WaveOffset") is { } o ? Join(o.x, o.y, o.z, o.w)
+        : gameObject.GetComponent<Rigidbody>() is { } body ? (body.isKinematic ? "frozen" : "free")
+        : "";
 
     private static string Join(params float[] values) => string.Join(" ", values.Select(value => value.ToString("0.###", CultureInfo.InvariantCulture)));
 }

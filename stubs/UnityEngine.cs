@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: only the members the game's scripts call, plus what example/Host.cs
-// needs to play the engine's part. No rendering, physics or input.
+// Stand-in for the Unity engine: the members the scripts call and the host needs. No rendering or physics.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,15 +8,14 @@ namespace UnityEngine
 {
     public class Object
     {
-        // A missing object tests false, as in Unity.
         public static implicit operator bool(Object value) => value is not null;
     }
 
     public class GameObject : Object
     {
-        // The objects of the loaded scene, in the order they were made.
-        public static readonly List<GameObject> Scene = new List<GameObject>();
-        private readonly List<Component> _components = new List<Component>();
+        // The loaded scene's objects.
+        public static readonly List<GameObject> Scene = new();
+        private readonly List<Component> _components = new();
         public string name;
         public string tag = "Untagged";
         public bool activeSelf = true;
@@ -43,15 +41,14 @@ namespace UnityEngine
 
         public static GameObject[] FindGameObjectsWithTag(string tag) => Scene.Where(gameObject => gameObject.tag == tag).ToArray();
 
-        // Calls each component's method of that name, private ones too, with the value if one is given.
+        // Calls each component's method of that name, private ones too.
         public void SendMessage(string methodName, object value = null)
         {
-            var arguments = value == null ? new object[0] : new[] { value };
+            object[] arguments = value == null ? [] : [value];
             foreach (var component in _components)
             {
                 component.GetType()
-                    .GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .FirstOrDefault(method => method.Name == methodName && method.GetParameters().Length == arguments.Length)
+                    .GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.GetTypeArray(arguments))
                     ?.Invoke(component, arguments);
             }
         }
@@ -64,13 +61,9 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
-    public class MonoBehaviour : Component
-    {
-    }
+    public class MonoBehaviour : Component { }
 
-    public class Collider : Component
-    {
-    }
+    public class Collider : Component { }
 
     public class Rigidbody : Component
     {
@@ -84,38 +77,25 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        private readonly Dictionary<string, Vector4> _vectors = new Dictionary<string, Vector4>();
-        private readonly Dictionary<string, float> _floats = new Dictionary<string, float>();
+        private readonly Dictionary<string, object> _properties = new();
 
-        public Vector4 GetVector(string name) => _vectors.GetValueOrDefault(name);
+        public Vector4 GetVector(string name) => (Vector4)_properties[name];
 
-        public float GetFloat(string name) => _floats.GetValueOrDefault(name);
+        public float GetFloat(string name) => (float)_properties[name];
 
-        public void SetVector(string name, Vector4 value) => _vectors[name] = value;
+        public void SetVector(string name, Vector4 value) => _properties[name] = value;
 
-        public void SetFloat(string name, float value) => _floats[name] = value;
+        public void SetFloat(string name, float value) => _properties[name] = value;
     }
 
-    public struct Vector4
+    public record struct Vector4(float x, float y, float z, float w)
     {
-        public float x, y, z, w;
-
-        public Vector4(float x, float y, float z, float w)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
-
-        public static Vector4 operator *(Vector4 a, float d) => new Vector4(a.x * d, a.y * d, a.z * d, a.w * d);
+        public static Vector4 operator *(Vector4 a, float d) => new(a.x * d, a.y * d, a.z * d, a.w * d);
     }
 
-    public struct Color
+    public record struct Color(float r, float g, float b)
     {
-        public float r, g, b;
-
-        public static Color gray => new Color { r = 0.5f, g = 0.5f, b = 0.5f };
+        public static Color gray => new(0.5f, 0.5f, 0.5f);
     }
 
     public static class Mathf
@@ -123,11 +103,9 @@ namespace UnityEngine
         public static float Repeat(float t, float length) => t - MathF.Floor(t / length) * length;
     }
 
-    // Set by the host each frame.
     public static class Time
     {
-        public static float time;
-        public static float deltaTime;
+        public static float time, deltaTime;
     }
 
     public static class Application
@@ -137,9 +115,7 @@ namespace UnityEngine
         public static void Quit() => hasQuit = true;
     }
 
-    public class ExecuteInEditMode : Attribute
-    {
-    }
+    public class ExecuteInEditMode : Attribute { }
 }
 
 namespace UnityEngine.UI
@@ -164,7 +140,7 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        // The scene asked for; the host loads it at the end of the frame.
+        // The host loads it at the end of the frame.
         public static string sceneToLoad;
 
         public static void LoadScene(string sceneName) => sceneToLoad = sceneName;
