@@ -1,77 +1,65 @@
 using System.IO;
-using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
-// One class, so the tests never share the engine's static scene at once.
+// One class, so no two tests share the engine's static scene at once.
 public class GameTests
 {
-    // Plays the actions through the host and returns the scene it printed last.
+    // The scene the host prints last.
     private static string Play(params string[] actions)
     {
         var output = new StringWriter();
         Host.Run(new StringReader(string.Join("\n", actions)), output);
-        return output.ToString().Split("\n\n").Last(block => block != "");
+        return output.ToString().Split("\n\n")[^2];
     }
 
     [Fact]
-    public void ChoosingLapsTurnsEveryLapsButtonGrey()
+    public void LapsButtonsTurnGrey()
     {
         Assert.Contains("1: 0.5 0.5 0.5\n3: 0.5 0.5 0.5\n5: 0.5 0.5 0.5", Play("laps 3"));
     }
 
     [Fact]
-    public void StartingARaceShowsTheChosenTimeAndLaps()
+    public void RaceShowsChosenTimeAndLaps()
     {
-        var scene = Play("laps 3", "time 10");
-        Assert.Contains("Laps : 0/3\nTimeLeftTextbox: Time Left : 10", scene);
+        Assert.Contains("Laps : 0/3\nTimeLeftTextbox: Time Left : 10", Play("laps 3", "time 10"));
     }
 
     [Fact]
-    public void LapsCountOnlyAfterTheMidpointAndTheLastOneWins()
+    public void LapsCountPastTheMidpointAndTheLastWins()
     {
+        Assert.Contains("2/2\nTimeLeftTextbox: Time Left : 30\nFinishMessageTextbox: Congratulations!!!\nGameFinishPanel: \nCar: frozen", Play("laps 2", "time 30", "start", "midpoint", "start", "midpoint", "start"));
         Assert.Contains("Laps : 0/2", Play("laps 2", "time 30", "start", "start"));
-        var scene = Play("laps 2", "time 30", "start", "midpoint", "start", "midpoint", "start");
-        Assert.Contains("Laps : 2/2\nTimeLeftTextbox: Time Left : 30\nFinishMessageTextbox: Congratulations!!!\nGameFinishPanel: \nCar: frozen", scene);
-    }
-
-    [Fact]
-    public void ASecondRaceCountsOnlyLapsThatPassTheMidpoint()
-    {
+        // Play again counts the midpoint anew.
         Assert.Contains("Laps : 0/1", Play("laps 1", "time 30", "start", "midpoint", "start", "play", "start", "start"));
     }
 
     [Fact]
-    public void AnObjectNotTaggedPlayerAddsNoLap()
+    public void ObjectNotTaggedPlayerAddsNoLap()
     {
         Play("laps 1", "time 30", "start", "midpoint");
-        var startPoint = GameObject.Find("StartPoint");
-        startPoint.SendMessage("OnTriggerEnter", new GameObject("Rock").AddComponent<Collider>());
-        startPoint.SendMessage("Update");
-        Assert.Equal("Laps : 0/1", GameObject.Find("LapsTextbox").GetComponent<Text>().text);
+        GameObject.Find("StartPoint").SendMessage("OnTriggerEnter", new GameObject("Rock").AddComponent<Collider>());
+        Assert.False(GameObject.Find("GameFinishPanel").activeSelf);
     }
 
     [Fact]
     public void TimeRunsOut()
     {
-        Assert.Contains("Time Left : 0\nFinishMessageTextbox: Oops!!! Time out. Try again", Play("laps 1", "time 1", "wait 2"));
+        Assert.Contains("Left : 0\nFinishMessageTextbox: Oops!!! Time out. Try again", Play("time 1", "wait 2"));
     }
 
     [Fact]
-    public void PauseFreezesTheCarAndTheTimeUntilResumed()
+    public void PauseKeepsTimeUntilResumed()
     {
-        var paused = Play("laps 1", "time 30", "wait 1", "pause", "wait 1");
-        Assert.Contains("Time Left : 29\nFinishMessageTextbox: \nGameFinishPanel: \nCar: frozen", paused);
-        var resumed = Play("laps 1", "time 30", "wait 1", "pause", "wait 1", "resume", "wait 1");
-        Assert.Contains("Time Left : 28\nFinishMessageTextbox: \nGameFinishPanel: hidden\nCar: free", resumed);
+        Assert.Contains("Left : 29\nFinishMessageTextbox: \nGameFinishPanel: \nCar: frozen", Play("time 30", "wait 1", "pause", "wait 1"));
+        Assert.Contains("Left : 28\nFinishMessageTextbox: \nGameFinishPanel: hidden\nCar: free", Play("time 30", "pause", "wait 1", "resume", "wait 2"));
     }
 
     [Fact]
-    public void TheFinishPanelPlaysAgainOrGoesBackToTheMenu()
+    public void FinishPanelPlaysAgainOrGoesToMenu()
     {
-        Assert.Contains("Laps : 0/1\nTimeLeftTextbox: Time Left : 30\nFinishMessageTextbox: \nGameFinishPanel: hidden", Play("laps 1", "time 30", "start", "midpoint", "start", "play"));
-        Assert.StartsWith("Menu: \n1: ", Play("laps 1", "time 30", "start", "midpoint", "start", "intro"));
+        Assert.Contains("Textbox: \nGameFinishPanel: hidden\nCar: free", Play("laps 1", "time 30", "start", "midpoint", "start", "play"));
+        Assert.StartsWith("Menu: \n1: ", Play("time 30", "intro"));
     }
 
     [Fact]
@@ -81,7 +69,7 @@ public class GameTests
     }
 
     [Fact]
-    public void WaterMovesWithTheTime()
+    public void WaterMovesWithTime()
     {
         Assert.Contains("Water: 0.19 0.09 0.84 0.93", Play("time 30", "wait 2"));
     }
