@@ -18,14 +18,12 @@ public class StartExitGame : MonoBehaviour
     {
         StartPoint.TotalLapsRequired = totalLapsRequired;
 
-        // Every laps button turns grey, including the one just chosen, so the choice is not
-        // highlighted.
         var lapsButtonGameObjects = GameObject.FindGameObjectsWithTag("LapsButton").ToList();
         foreach (var lapsButtonGameObject in lapsButtonGameObjects)
         {
             Button lapsButton = lapsButtonGameObject.GetComponent<Button>();
             ColorBlock colors = lapsButton.colors;
-            colors.normalColor = Color.gray;
+            colors.normalColor = lapsButtonGameObject.name == totalLapsRequired.ToString() ? Color.white : Color.gray;
             lapsButton.colors = colors;
         }
     }

@@ -96,6 +96,7 @@ namespace UnityEngine
     public record struct Color(float r, float g, float b)
     {
         public static Color gray => new(0.5f, 0.5f, 0.5f);
+        public static Color white => new(1, 1, 1);
     }
 
     public static class Mathf

@@ -14,9 +14,9 @@ public class GameTests
     }
 
     [Fact]
-    public void LapsButtonsTurnGrey()
+    public void ChosenLapsButtonStaysWhite()
     {
-        Assert.Contains("1: 0.5 0.5 0.5\n3: 0.5 0.5 0.5\n5: 0.5 0.5 0.5", Play("laps 3"));
+        Assert.Contains("1: 0.5 0.5 0.5\n3: 1 1 1\n5: 0.5 0.5 0.5", Play("laps 3"));
     }
 
     [Fact]
