@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,7 +17,7 @@ public class StartExitGame : MonoBehaviour
     {
         StartPoint.TotalLapsRequired = totalLapsRequired;
 
-        var lapsButtonGameObjects = GameObject.FindGameObjectsWithTag("LapsButton").ToList();
+        var lapsButtonGameObjects = GameObject.FindGameObjectsWithTag("LapsButton");
         foreach (var lapsButtonGameObject in lapsButtonGameObjects)
         {
             Button lapsButton = lapsButtonGameObject.GetComponent<Button>();
